@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class snowparticals_pos : MonoBehaviour {
+	Vector3 pos;
+	Vector3 lastpos;
+	bool onces;
+	float starttime;
+
+	// Use this for initialization
+	void Start () {
+	
+		pos = Camera.main.transform.position;
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate () {
+	
+	  
+		float f = transform.position.y;
+	   float l = Mathf.Lerp(f, Camera.main.transform.position.y, Time.deltaTime * 1.5f);
+      // The snow only follows the camera upward, easing 1.5 times deltaTime of the gap each step
+      // at a fixed x and z.
+      if(Camera.main.transform.position.y > f){
+            transform.position=new Vector3(0.652606f, l, 21.76429f);
+      }
+
+	  }
+}
