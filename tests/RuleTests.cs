@@ -40,7 +40,7 @@ public class RuleTests : Play {
 
 	[Fact]
 	public void A_spring_takes_a_platforms_place_once_a_band () {
-		for (int i = 0; i < 200 && Spawned("spring").Length == 0; i++) Load("game");
+		for (int i = 0; i == 0 || i < 200 && Spawned("spring").Length == 0; i++) Load("game");
 		GameObject spring = Assert.Single(Spawned("spring"));
 		Assert.Equal("spring0(Clone)", spring.name);
 		Assert.DoesNotContain(Spawned("ground"), g => g.transform.position.y == spring.transform.position.y);
@@ -99,6 +99,10 @@ public class RuleTests : Play {
 		Assert.Equal(new Vector3(76, -90, 90), parts[1].eulerAngles);
 		Assert.Equal(new Vector3(76, -270, 90), parts[2].eulerAngles);
 		Assert.All(ice.GetComponentsInChildren<Rigidbody>(), r => Assert.True(r.useGravity));
+		Put(6.5f, view.position.y, 0);
+		ice.transform.position = new Vector3(0, view.position.y - 8, 12.5f);
+		Run("run 1");
+		Assert.True(ice.activeInHierarchy);
 		ice.transform.position = new Vector3(0, view.position.y - 9, 12.5f);
 		Run("run 1");
 		Assert.False(ice.activeInHierarchy);
@@ -139,7 +143,7 @@ public class RuleTests : Play {
 		Load("info");
 		Screen.width = 400;
 		Screen.height = 640;
-		Assert.Contains("mail to", Run("tap 200 530"));
+		Assert.Contains("mail to", Run("tap 100 530"));
 		Assert.Equal("", Run("tap 60 530", "tap 400 1060"));
 		Run("tap 25 25");
 		Assert.NotNull(view.GetComponent<MoreGames>());
