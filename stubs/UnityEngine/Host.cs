@@ -127,7 +127,8 @@ namespace UnityEngine {
 					if (body.useGravity) body.velocity += Physics.gravity * step;
 					g.transform.position += body.velocity * step;
 				}
-				if (g.GetComponent<Collider>() != null) boxes.Add(g.GetComponent<Collider>());
+				Collider box = g.GetComponent<Collider>();
+				if (box != null) boxes.Add(box);
 			}
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < boxes.Count; i++) for (int j = i + 1; j < boxes.Count; j++) {
@@ -152,7 +153,7 @@ namespace UnityEngine {
 						m.started = true;
 						Call(m, "Start", null);
 					}
-					GUI.matrix = Matrix4x4.identity;
+					if (message == "OnGUI") GUI.matrix = Matrix4x4.identity;
 					if (message != null) Call(m, message, null);
 				}
 			}

@@ -80,11 +80,11 @@ namespace UnityEngine {
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag) {
-			return Host.Live().Find(g => g.tag == tag);
+			return Host.scene.Find(g => g.tag == tag && g.activeInHierarchy);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag (string tag) {
-			return Host.Live().FindAll(g => g.tag == tag).ToArray();
+			return Host.scene.FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 	}
 
