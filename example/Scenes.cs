@@ -62,7 +62,7 @@ public static class Scenes {
 		move.spring_audio = new AudioClip { name = "spring" };
 		move.ice_block = new AudioClip { name = "ice" };
 		move.spcace_ship = new AudioClip { name = "ship" };
-		player.AddComponent<springeffect>().springcurv = Curve(0.6f, 1);
+		player.AddComponent<springeffect>().springcurv = new AnimationCurve(new Keyframe(0, 0.6f), new Keyframe(0.5f, 1));
 
 		view.AddComponent<camera_gameplay>();
 		view.AddComponent<AudioSource>();

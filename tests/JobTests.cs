@@ -161,10 +161,20 @@ public class JobTests : Play {
 		GameObject ghost = Place(control.ghost[0], 0, 5);
 		Run("run 20");
 		Assert.False(burst.activeInHierarchy);
-		Assert.InRange(ghost.transform.position.x - ghost.GetComponent<ghost_moment>().pos.Evaluate(Time.time), -4.5f, 5.3f);
+		Assert.InRange(Offset(ghost), -4.5f, 5.3f);
+		// A later ghost picks its own offset and leaves the earlier one's.
+		float offset = Offset(ghost);
+		GameObject later = Place(control.ghost[1], 0, 5);
+		Run("run 1");
+		Assert.Equal(offset, Offset(ghost), 4);
+		Assert.NotEqual(0, Offset(later), 5);
 		ghost.transform.position = new Vector3(0, view.position.y - 10, 12.5f);
 		Run("run 1");
 		Assert.False(ghost.activeInHierarchy);
+	}
+
+	static float Offset (GameObject ghost) {
+		return ghost.transform.position.x - ghost.GetComponent<ghost_moment>().pos.Evaluate(Time.time);
 	}
 
 	[Fact]

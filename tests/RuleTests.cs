@@ -78,7 +78,10 @@ public class RuleTests : Play {
 		Assert.Equal(1200 - 9.81f * 0.02f, body.velocity.y, 3);
 		Assert.Equal("spring", sound.played.name);
 		Assert.Equal(7.15538f, player.transform.position.z);
-		Assert.Equal(player.GetComponent<springeffect>().springcurv.Evaluate(Time.time), player.transform.localScale.y);
+		// The squash plays from the landing on.
+		Assert.Equal(0.6f, player.transform.localScale.y);
+		Run("run 10");
+		Assert.Equal(0.76f, player.transform.localScale.y, 3);
 
 		GameObject car = player.GetComponent<Playermovement>().car_object;
 		Place(control.fly_car[0], 6.5f, 300);

@@ -82,11 +82,11 @@ public class GameControl : MonoBehaviour {
 	private void alertButtonClickedEvent(string positiveButton)
 	{
 		Debug.Log("alertButtonClickedEvent: " + positiveButton);
-		// These labels must match the buttons given to showAlert. "No" resumes the paused game.
+		// These labels must match the buttons given to showAlert. "No" resumes the paused game, unless it is over.
 		if (positiveButton == "Yes") {				
 			Application.Quit();
 				}
-		if (positiveButton == "No") {
+		if (positiveButton == "No" && gameState == GameState.playing) {
 			Time.timeScale=1;					
 				}
 					
@@ -213,7 +213,6 @@ public class GameControl : MonoBehaviour {
 					if (GameGUI.score > 50 ) {
 						if(check_ghost == false){
 						check_ghost=true;			
-						// Lets the new ghost choose its own x offset.
 						ghost_moment.onces =false;
 						Instantiate(ghost[Random.Range(0,3)],platformPosition1, Quaternion.Euler(new Vector3 (0,180,0)));
 						

@@ -3,6 +3,7 @@ using UnityEngine;
 public class ghost_moment : MonoBehaviour {
 	public AnimationCurve pos;
 	private float ghost_x;
+	private bool offset_onces;
 	public static bool onces;
 	// Use this for initialization
 	void Start () {
@@ -11,10 +12,9 @@ public class ghost_moment : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// onces is static, so only the first ghost updating after GameControl resets it picks a
-		// new offset.
-		if (onces == false) {
-			onces=true;
+		// Each ghost picks its own offset once, on its first update.
+		if (offset_onces == false) {
+			offset_onces=true;
 			ghost_x = Random.Range(-4.5f,5.3f);
 				}
 		transform.position = new Vector3 (pos.Evaluate(Time.time)+ghost_x, transform.position.y, transform.position.z);

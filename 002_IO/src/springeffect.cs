@@ -3,6 +3,7 @@ using UnityEngine;
 public class springeffect : MonoBehaviour {
 	public AnimationCurve springcurv;
 	public static bool springstart;
+	private float springtime = -1;
 	// Use this for initialization
 	void Start () {
 	
@@ -11,12 +12,13 @@ public class springeffect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-           // The scale is set for one frame from the global clock and the flag is then cleared, so
-           // each landing gives a single squash.
+           // A landing restarts the squash, which plays on the time since that landing.
            if(springstart)
 			{
-			transform.localScale = new Vector3(1, springcurv.Evaluate(Time.time), 1);
+			springtime = Time.time;
 			springstart=false;
 			}
+           if(springtime >= 0)
+			transform.localScale = new Vector3(1, springcurv.Evaluate(Time.time - springtime), 1);
 	}
 }
