@@ -23,7 +23,7 @@ public class GameControl : MonoBehaviour {
 	/// <summary>
 	/// Holds spawned platforms and springs for cleanup. Its Count also decides where a spring goes.
 	/// </summary>
-	private System.Collections.ArrayList platforms;
+	private ArrayList platforms;
 
 	private float nextPlatformCheck;
 	private bool check_ghost;
@@ -44,7 +44,7 @@ public class GameControl : MonoBehaviour {
 	void Awake () 
 	{
 		playerTrans = GameObject.FindGameObjectWithTag("Player").transform;
-		platforms = new System.Collections.ArrayList();
+		platforms = new ArrayList();
 		// platformsSpawnedUpTo starts at 0, so this fills heights 0 to 25 before the first frame.
 		SpawnPlatforms(25);
 		StartGame();
@@ -125,7 +125,7 @@ public class GameControl : MonoBehaviour {
 		
 		if (trueCharacterBottomHeight > nextPlatformCheck) 
 		{
-			PlatformMaintenaince();
+			PlatformMaintenance();
 		}
 		float sky_height = transform.position.y;
 		// Covers 10 * deltaTime of the gap. With a deltaTime of 0.02, that is a fifth per step.
@@ -149,7 +149,7 @@ public class GameControl : MonoBehaviour {
 	}
 	
 
-	void PlatformMaintenaince()
+	void PlatformMaintenance()
 	{
 		// The next check is 10 above here, and platforms are kept spawned 25 beyond that.
 		nextPlatformCheck = playerTrans.position.y + 10;
@@ -181,9 +181,9 @@ public class GameControl : MonoBehaviour {
 			
 			float randomX = Random.Range(-5.75f, 5.75f);
 			Vector3 platformPosition = new Vector3(randomX, height, 12.5f);
-			Vector3 platformPosition1 = new Vector3 (randomX -1.5f, height+5, 12.5f);
-			Vector3 platformPosition2 = new Vector3(randomX-1.5f, height+Random.Range(5f,25f), 12.5f);
-			Vector3 platformPosition3 = new Vector3(randomX, height+Random.Range(5f,40f), 12.5f);
+			Vector3 ghostPosition = new Vector3 (randomX -1.5f, height+5, 12.5f);
+			Vector3 stonePosition = new Vector3(randomX-1.5f, height+Random.Range(5f,25f), 12.5f);
+			Vector3 carPosition = new Vector3(randomX, height+Random.Range(5f,40f), 12.5f);
 			// The integer range excludes the maximum, giving 1 to 14. A spring replaces the
 			// platform only when this equals platforms.Count. If that band's spring flag is
 			// already set, the row gets neither.
@@ -214,7 +214,7 @@ public class GameControl : MonoBehaviour {
 						if(check_ghost == false){
 						check_ghost=true;			
 						ghost_moment.onces =false;
-						Instantiate(ghost[Random.Range(0,3)],platformPosition1, Quaternion.Euler(new Vector3 (0,180,0)));
+						Instantiate(ghost[Random.Range(0,3)],ghostPosition, Quaternion.Euler(new Vector3 (0,180,0)));
 						
 						
 						}
@@ -232,7 +232,7 @@ public class GameControl : MonoBehaviour {
 			{
 
 				if(check_fly_car == false){
-					Instantiate(fly_car[0],platformPosition3,Quaternion.Euler(new Vector3 (0,0,0)));
+					Instantiate(fly_car[0],carPosition,Quaternion.Euler(new Vector3 (0,0,0)));
 					check_fly_car = true;
 								}
 
@@ -252,14 +252,14 @@ public class GameControl : MonoBehaviour {
 					if(check_ghost1 == false){
 						check_ghost1=true;			
 						ghost_moment.onces =false;
-						Instantiate(ghost[Random.Range(0,3)],platformPosition1, Quaternion.Euler(new Vector3 (0,180,0)));
+						Instantiate(ghost[Random.Range(0,3)],ghostPosition, Quaternion.Euler(new Vector3 (0,180,0)));
 						
 						
 					}
 					// count is shared with band 2. Band 1 places two stones, then waits until band
 					// 2 clears the flag.
 					if(check_brake_stone == false && count<2){
-					Instantiate(brake_stone[0],platformPosition2,Quaternion.Euler(new Vector3 (0,0,0)));
+					Instantiate(brake_stone[0],stonePosition,Quaternion.Euler(new Vector3 (0,0,0)));
 					count++;
 					}
 					if(count>=2)
@@ -291,12 +291,12 @@ public class GameControl : MonoBehaviour {
 					if(check_ghost2 == false){
 						check_ghost2=true;			
 						ghost_moment.onces =false;
-						Instantiate(ghost[Random.Range(0,3)],platformPosition1, Quaternion.Euler(new Vector3 (0,180,0)));
+						Instantiate(ghost[Random.Range(0,3)],ghostPosition, Quaternion.Euler(new Vector3 (0,180,0)));
 						
 						
 					}
 					if(check_brake_stone1 == false && count<3){
-						Instantiate(brake_stone[0],platformPosition2,Quaternion.Euler(new Vector3 (0,0,0)));
+						Instantiate(brake_stone[0],stonePosition,Quaternion.Euler(new Vector3 (0,0,0)));
 						count++;
 					}
 					if(count>=3)

@@ -16,12 +16,12 @@ public class snowparticals_pos : MonoBehaviour {
 	void FixedUpdate () {
 	
 	  
-		float f = transform.position.y;
-	   float l = Mathf.Lerp(f, Camera.main.transform.position.y, Time.deltaTime * 1.5f);
+		float snow_height = transform.position.y;
+	   float eased_height = Mathf.Lerp(snow_height, Camera.main.transform.position.y, Time.deltaTime * 1.5f);
       // The snow only follows the camera upward, easing 1.5 times deltaTime of the gap each step
       // at a fixed x and z.
-      if(Camera.main.transform.position.y > f){
-            transform.position=new Vector3(0.652606f, l, 21.76429f);
+      if(Camera.main.transform.position.y > snow_height){
+            transform.position=new Vector3(0.652606f, eased_height, 21.76429f);
       }
 
 	  }
