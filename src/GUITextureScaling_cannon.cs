@@ -8,7 +8,7 @@ public class GUITextureScaling_cannon : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Covers the whole screen, sized once at start.
-		t.guiTexture.pixelInset = new Rect(0,0,(float)Screen.width,(float)Screen.height);
+		t.guiTexture.pixelInset = new Rect(0,0,Screen.width,Screen.height);
 	
 		
 	

@@ -195,14 +195,14 @@ public class GameControl : MonoBehaviour {
 			{
 				if(nextSpring == platforms.Count) {
 					if(check_spring == false){
-						Transform platform = (Transform)Instantiate(springPrefab[0], platformPosition, Quaternion.Euler(new Vector3 (0,0,0)));
+						Transform platform = (Transform)Instantiate(springPrefab[0], platformPosition, Quaternion.identity);
 						platforms.Add(platform);
 						check_spring = true;
 					}
 				}
 				else
 				{ 
-					Transform platform = (Transform)Instantiate(platformPrefab[0], platformPosition, Quaternion.Euler(new Vector3 (0,0,0)));
+					Transform platform = (Transform)Instantiate(platformPrefab[0], platformPosition, Quaternion.identity);
 					platforms.Add(platform);
 				
 				}
@@ -232,20 +232,20 @@ public class GameControl : MonoBehaviour {
 			{
 
 				if(check_fly_car == false){
-					Instantiate(fly_car[0],carPosition,Quaternion.Euler(new Vector3 (0,0,0)));
+					Instantiate(fly_car[0],carPosition,Quaternion.identity);
 					check_fly_car = true;
 								}
 
 				if(nextSpring == platforms.Count) {
 					if(check_spring1 == false){
-						Transform platform = (Transform)Instantiate(springPrefab[1], platformPosition, Quaternion.Euler(new Vector3 (0,0,0)));
+						Transform platform = (Transform)Instantiate(springPrefab[1], platformPosition, Quaternion.identity);
 						platforms.Add(platform);
 						check_spring1 = true;
 					}
 				}
 				else
 				{ 
-					Transform platform = (Transform)Instantiate(platformPrefab[1], platformPosition, Quaternion.Euler(new Vector3 (0,0,0)));
+					Transform platform = (Transform)Instantiate(platformPrefab[1], platformPosition, Quaternion.identity);
 					platforms.Add(platform);
 					
 				}
@@ -259,7 +259,7 @@ public class GameControl : MonoBehaviour {
 					// count is shared with band 2. Band 1 places two stones, then waits until band
 					// 2 clears the flag.
 					if(check_brake_stone == false && count<2){
-					Instantiate(brake_stone[0],stonePosition,Quaternion.Euler(new Vector3 (0,0,0)));
+					Instantiate(brake_stone[0],stonePosition,Quaternion.identity);
 					count++;
 					}
 					if(count>=2)
@@ -277,14 +277,14 @@ public class GameControl : MonoBehaviour {
 			{
 				if(nextSpring == platforms.Count) {
 					if(check_spring2 == false){
-						Transform platform = (Transform)Instantiate(springPrefab[2], platformPosition, Quaternion.Euler(new Vector3 (0,0,0)));
+						Transform platform = (Transform)Instantiate(springPrefab[2], platformPosition, Quaternion.identity);
 						platforms.Add(platform);
 						check_spring2 = true;
 					}
 				}
 				else
 				{ 
-					Transform platform = (Transform)Instantiate(platformPrefab[2], platformPosition, Quaternion.Euler(new Vector3 (0,0,0)));
+					Transform platform = (Transform)Instantiate(platformPrefab[2], platformPosition, Quaternion.identity);
 					platforms.Add(platform);
 					
 				}
@@ -296,7 +296,7 @@ public class GameControl : MonoBehaviour {
 						
 					}
 					if(check_brake_stone1 == false && count<3){
-						Instantiate(brake_stone[0],stonePosition,Quaternion.Euler(new Vector3 (0,0,0)));
+						Instantiate(brake_stone[0],stonePosition,Quaternion.identity);
 						count++;
 					}
 					if(count>=3)

@@ -103,7 +103,7 @@ public class Playermovement : MonoBehaviour {
 
     // Velocity is zeroed first so the added change sets the final upward speed exactly, whatever
     // the previous fall speed was.
-    rigidbody.velocity = new Vector3(0, 0, 0);
+    rigidbody.velocity = Vector3.zero;
     rigidbody.AddForce(new Vector3(0, 620, 0), ForceMode.VelocityChange);
   
   }
@@ -116,7 +116,7 @@ public class Playermovement : MonoBehaviour {
   
   
 
-    rigidbody.velocity = new Vector3(0, 0, 0);
+    rigidbody.velocity = Vector3.zero;
     // The spring launch speed is 1200, against 620 for a normal jump.
     rigidbody.AddForce(new Vector3(0, 1200, 0), ForceMode.VelocityChange);
   
@@ -130,7 +130,7 @@ public class Playermovement : MonoBehaviour {
 
   
 
-  rigidbody.velocity = new Vector3(0, 0, 0);
+  rigidbody.velocity = Vector3.zero;
     // The car gives the largest launch, a speed of 2050.
     rigidbody.AddForce(new Vector3(0, 2050, 0), ForceMode.VelocityChange);
   
@@ -218,7 +218,7 @@ void OnTriggerEnter(Collider other) {
 
 
   void Down(){
-      rigidbody.velocity = new Vector3(0, 0, 0);
+      rigidbody.velocity = Vector3.zero;
       // Velocity is zeroed first so the player always drops at the same speed of 700.
       rigidbody.AddForce(new Vector3(0, -700, 0), ForceMode.VelocityChange);
     

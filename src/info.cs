@@ -49,7 +49,7 @@ public class info : MonoBehaviour {
 		
       // GUI coordinates are laid out on an 800x1280 canvas and scaled to the real screen, so every
       // rect below uses canvas units.
-      GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1.0f*Screen.width/800.0f, 1.0f*Screen.height/1280.0f, 1.0f));
+      GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(Screen.width/800.0f, Screen.height/1280.0f, 1.0f));
 		
       GUI.DrawTexture(new Rect(0, 0, info_UI.width, info_UI.height), info_UI);
 

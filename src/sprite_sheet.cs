@@ -20,7 +20,7 @@ public class sprite_sheet : MonoBehaviour{
 		Vector2 size = new Vector2(1.0f / this.uvAnimationTileX, 1.0f / this.uvAnimationTileY);
 		
 		var uIndex = index % this.uvAnimationTileX;
-		var vIndex = (int)(index / this.uvAnimationTileX);
+		var vIndex = index / this.uvAnimationTileX;
 		
 		// Row 0 is the top, since texture v counts up from the bottom.
 		Vector2 offset = new Vector2(uIndex * size.x, (1.0f - size.y) - vIndex * size.y);
