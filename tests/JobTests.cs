@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, through the example's scenes.</summary>
+/// <summary>One test a job, through the example's scenes.</summary>
 public class JobTests : Play {
 
 	[Fact]
-	public void J1_a_run_starts_with_rows_from_0_to_25 () {
+	public void A_run_starts_with_rows_from_0_to_25 () {
 		Load("game");
 		float[] rows = Rows(), springs = Spawned("spring").Select(g => g.transform.position.y).ToArray();
 		// Once the band's spring is used, a row that draws it gets nothing, so gaps stay whole only until then.
@@ -20,7 +20,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J2_climbing_removes_the_rows_below_and_spawns_on () {
+	public void Climbing_removes_the_rows_below_and_spawns_on () {
 		Load("game");
 		Run("run 7");
 		Assert.True(Rows()[0] > 20);
@@ -28,7 +28,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J3_falling_below_the_view_ends_the_run_and_keeps_the_high_score () {
+	public void Falling_below_the_view_ends_the_run_and_keeps_the_high_score () {
 		PlayerPrefs.SetInt("highscore", 0);
 		Load("game");
 		Run("run 4");
@@ -54,7 +54,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J4_tilt_steers_the_player () {
+	public void Tilt_steers_the_player () {
 		Load("game");
 		Run("tilt 1");
 		Assert.Equal(0.5f, player.transform.position.x, 3);
@@ -62,7 +62,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J5_the_ground_bounces_the_player () {
+	public void The_ground_bounces_the_player () {
 		Load("game");
 		Run("run 1");
 		Assert.Equal(620 - 9.81f * 0.02f, body.velocity.y, 3);
@@ -70,7 +70,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J6_back_pauses_behind_the_exit_alert () {
+	public void Back_pauses_behind_the_exit_alert () {
 		Load("game");
 		Assert.Contains("[Yes] [No]", Run("back"));
 		float y = player.transform.position.y;
@@ -86,7 +86,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J7_sound_vol_mutes_and_unmutes_every_sound () {
+	public void Sound_vol_mutes_and_unmutes_every_sound () {
 		Load("game");
 		AudioSource[] sounds = Sounds();
 		Run("sound 1");
@@ -99,7 +99,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J8_info_screen_mails_goes_back_and_shows_the_animation () {
+	public void Info_screen_mails_goes_back_and_shows_the_animation () {
 		Load("info");
 		Run("run 2");
 		Assert.Single(Named("animation(Clone)"));
@@ -109,13 +109,13 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J9_more_games_opens_the_store_page () {
+	public void More_games_opens_the_store_page () {
 		Load("MainMenu");
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer", Run("tap 70 30"));
 	}
 
 	[Fact]
-	public void J10_a_background_tile_spawns_the_next_once_and_goes_when_far () {
+	public void A_background_tile_spawns_the_next_once_and_goes_when_far () {
 		Load("game");
 		GameObject first = Named("background")[0];
 		Run("run 5");
@@ -129,7 +129,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J11_snow_follows_the_view_upward_only () {
+	public void Snow_follows_the_view_upward_only () {
 		Load("game");
 		Transform snow = Named("snow")[0].transform;
 		Run("run 4");
@@ -143,7 +143,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J12_decorations_animate_spin_and_go () {
+	public void Decorations_animate_spin_and_go () {
 		Load("info");
 		Run("run 1");
 		GameObject anim = Named("animation(Clone)")[0];
@@ -178,7 +178,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J13_cameras_set_their_orthographic_views () {
+	public void Cameras_set_their_orthographic_views () {
 		Load("game");
 		Run("run 1");
 		Assert.Equal(2 / 12.4f, Camera.main.projectionMatrix.m00, 5);
@@ -191,7 +191,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J14_the_gui_texture_covers_the_screen () {
+	public void The_gui_texture_covers_the_screen () {
 		Load("info");
 		Screen.width = 400;
 		Screen.height = 640;
@@ -200,7 +200,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J15_an_edge_logs_what_enters_it () {
+	public void An_edge_logs_what_enters_it () {
 		Load("game");
 		Park();
 		Assert.Contains("OnTriggerEnter..", Run("run 1"));
